@@ -37,7 +37,7 @@ public class IntroTarget : MonoBehaviour {
 		}
 		
 		// Presses on the GUI play a different sound and never move the target.
-		bool onGui = uClickEvent.IsGUIPress();
+		bool onGui = ClickEvent.IsGUIPress();
 		if(Input.GetButtonDown("Fire1"))
 		{
 			if(onGui)

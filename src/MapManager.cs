@@ -473,6 +473,7 @@ public class MapManager : MonoBehaviour
     
     public void SetCurrentCellMenuIcon()
     {
+        currentCellMenuIcon.sprite = icons[(int)WorldManager._WM.worldPlayer.currentCell.cellType];
     }
 
     #region MAP_OBJ
@@ -764,9 +765,6 @@ public class MapManager : MonoBehaviour
                     // The saved object replaces the new one to keep its collected flag and map
                     // name.
                     mot.mapObj = obj;
-                    // CreateMapObj has already added mot, so each loaded crate appears twice in
-                    // the list.
-                    mapObjectsList.Add(mot);
                     break;
             }
         }

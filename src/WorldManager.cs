@@ -146,7 +146,7 @@ public class WorldManager : MonoBehaviour
 
     public string GetStringMapType(CellCoords coords)
     {
-        return string.Empty;
+        return GetMapTypeName(world[coords.x, coords.y].cellType);
     }
 
     

@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class CharLevel
+{
+    public int levelCount = 1;
+}

@@ -1,0 +1,9 @@
+using UnityEngine.EventSystems;
+
+public static class ClickEvent
+{
+    public static bool IsGUIPress()
+    {
+        return EventSystem.current != null && EventSystem.current.IsPointerOverGameObject();
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MapCell
+{
+    public HexCell hexCell;
+    public Transform cellTransform;
+}

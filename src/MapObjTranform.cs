@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MapObjTranform
+{
+    public Transform objTransform;
+    public MapObject mapObj;
+}

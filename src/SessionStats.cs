@@ -1,0 +1,4 @@
+public enum SessionStats
+{
+    BROKE_STONES
+}

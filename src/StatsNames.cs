@@ -1,0 +1,5 @@
+public enum StatsNames
+{
+    AVERAGE_DISTANCE,
+    MAX_RUN_METERS
+}

@@ -1,0 +1,7 @@
+// Stand-in for Unity (stubs/UnityEngine).
+namespace UnityEngine
+{
+    public class MeshRenderer : Renderer
+    {
+    }
+}
