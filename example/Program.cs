@@ -83,11 +83,7 @@ public static class Program
         GameObject drop = GenElements._GE.GetElement("SHARED", 12, Vector3.zero, Quaternion.identity);
         drop.SetActive(false);
         UnityEngine.Random.InitState(14);
-        for (int i = 0; i < 40; i++)
-        {
-            Scenes.rhino.position = Scenes.rhino.position + Vector3.right * 0.25f;
-            Host.RunFrame(Scenes.frame);
-        }
+        Scenes.RhinoRun();
         Say("rhino ran through the stone: mesh shown " + Scenes.stone.mr.enabled + ", broke stones " + GameManager._GM.tempStats[SessionStats.BROKE_STONES]
             + ", rhino " + string.Join(",", GameManager._GM.rhino.triggers));
         Say("a drop flies from the stone: " + drop.activeSelf + ", at " + Show(drop.transform.position));

@@ -177,6 +177,19 @@ public static class Scenes
         for (int i = 0; i < 3; i++) caveStones.stones[i] = Make("caveStone", new Vector3(0, i, 1), cave).transform;
     }
 
+    /// <summary>
+    /// The rhino runs from the left through the stone and on, 0.25 units a frame.
+    /// </summary>
+    public static void RhinoRun()
+    {
+        rhino.position = new Vector3(-5, 0, 0);
+        for (int i = 0; i < 40; i++)
+        {
+            rhino.position = rhino.position + Vector3.right * 0.25f;
+            Host.RunFrame(frame);
+        }
+    }
+
     public static void Run(float seconds)
     {
         for (float t = 0; t < seconds; t += frame) Host.RunFrame(frame);

@@ -83,7 +83,7 @@ public class IntroTests
         Scenes.Intro();
         Scenes.Run(0.02f);
         Vector3 start = key.batterfly.position;
-        for (int i = 0; i < 30; i++)
+        for (int i = 0; i < 200; i++)
         {
             Scenes.Run(0.1f);
             Vector3 pos = key.batterfly.position;

@@ -13,24 +13,14 @@ public class LevelTests
         }
     }
 
-    static void RhinoRunsThroughTheStone()
-    {
-        Scenes.rhino.position = new Vector3(-5, 0, 0);
-        for (int i = 0; i < 40; i++)
-        {
-            Scenes.rhino.position = Scenes.rhino.position + Vector3.right * 0.25f;
-            Host.RunFrame(Scenes.frame);
-        }
-    }
-
     [Fact]
     public void StoneBreaksOnceAndIsWholeWhenEnabledAgain()
     {
         Scenes.Level();
         Hitter hitter = Scenes.rhino.gameObject.AddComponent<Hitter>();
         Breakable stone = Scenes.stone;
-        RhinoRunsThroughTheStone();
-        RhinoRunsThroughTheStone();
+        Scenes.RhinoRun();
+        Scenes.RhinoRun();
         Assert.True(stone.ps.isPlaying && stone.audio.isPlaying);
         Assert.False(stone.mr.enabled || stone.cls[0].enabled);
         Assert.Equal(1, hitter.breaks);
@@ -40,7 +30,7 @@ public class LevelTests
         stone.gameObject.SetActive(false);
         stone.gameObject.SetActive(true);
         Assert.True(stone.mr.enabled && stone.cls[0].enabled);
-        RhinoRunsThroughTheStone();
+        Scenes.RhinoRun();
         Assert.Equal(2, GameManager._GM.tempStats[SessionStats.BROKE_STONES]);
     }
 
@@ -52,13 +42,13 @@ public class LevelTests
         GameObject drop = GenElements._GE.GetElement("SHARED", 12, Vector3.zero, Quaternion.identity);
         drop.SetActive(false);
         Random.InitState(0);
-        RhinoRunsThroughTheStone();
+        Scenes.RhinoRun();
         Assert.False(drop.activeSelf);
 
         Scenes.stone.gameObject.SetActive(false);
         Scenes.stone.gameObject.SetActive(true);
         Random.InitState(14);
-        RhinoRunsThroughTheStone();
+        Scenes.RhinoRun();
         Assert.True(drop.activeSelf);
         Assert.True(drop.transform.position.x > 2 && drop.transform.position.y > 0.5f);
         Scenes.Run(8);
