@@ -106,13 +106,6 @@ public class MapTests
     }
 
     [Fact]
-    public void TapOnANeighbourShowsItsTask()
-    {
-        OpenMap();
-        Assert.Contains(">2100<", TapCell(1, 2));
-    }
-
-    [Fact]
     public void TapsThatOpenNothing()
     {
         OpenMap();
@@ -129,11 +122,15 @@ public class MapTests
     }
 
     [Fact]
-    public void TaskMetresAndLevelLock()
+    public void TapOnANeighbourShowsTaskMetresOrLevelLock()
     {
         OpenMap();
+        Assert.Contains(">2100<", TapCell(1, 2));
+
+        map.CloseCellTask();
+        Scenes.Run(1);
         LevelManager._LM.charLevel.levelCount = 1;
-        Assert.Equal("Level needed\n2", TapCell(1, 2));
+        Assert.Equal("Level needed\n2", TapCell(1, 1));
         Assert.True(SoundList._SL.sounds[18].isPlaying);
 
         map.CloseCellTask();
@@ -146,7 +143,7 @@ public class MapTests
         LevelManager._LM.charLevel.levelCount = 5;
         PlayerPrefs.SetInt(StatsNames.AVERAGE_DISTANCE.ToString(), 500);
         PlayerPrefs.SetInt(StatsNames.MAX_RUN_METERS.ToString(), 600);
-        Assert.Contains(">1000<", TapCell(1, 1));
+        Assert.Contains(">1000<", TapCell(2, 1));
     }
 
     [Fact]
