@@ -17,12 +17,6 @@ public static class Program
         return cell.coords.x + "," + cell.coords.y + " (" + WorldManager._WM.GetStringMapType(cell.coords) + ")";
     }
 
-    static string Panel(string name)
-    {
-        Transform panel = IntroMenu._IM.canvas.FindChild("WorldPanel").FindChild("CellPanel").FindChild(name);
-        return panel.gameObject.activeSelf ? name + ": " + panel.GetChild(0).GetChild(0).GetComponent<UnityEngine.UI.Text>().text.Replace("\n", " ") : "";
-    }
-
     public static void Main()
     {
         Scenes.Intro();
@@ -53,7 +47,7 @@ public static class Program
         Say("map opened: camera on " + CameraMover._CM.GetComponent<Camera>().enabled + ", available cells " + wm.IsAvaibleCells());
         Scenes.Tap(Scenes.CellPoint(1, 2));
         Scenes.Run(1);
-        Say("tap on cell 1,2: " + Panel("TaskPanel") + Panel("LockedPanel"));
+        Say("tap on cell 1,2: " + Scenes.CellPanelText().Replace("\n", " "));
         MapManager._MP.CloseCellTask();
         Scenes.Run(1);
         Say("panel closed: icon at " + Show(MapManager._MP.playerIcon.position));

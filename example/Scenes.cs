@@ -209,6 +209,21 @@ public static class Scenes
         return ScreenPoint(MapManager._MP.mapCam.GetComponent<Camera>(), HexMapGen._HMG.worldCells[x, y].cellTransform.position);
     }
 
+    /// <summary>
+    /// The text of the task or lock panel that the map shows, or null where it shows none.
+    /// </summary>
+    public static string CellPanelText()
+    {
+        Transform worldPanel = IntroMenu._IM.canvas.FindChild("WorldPanel");
+        foreach (string name in new[] { "TaskPanel", "LockedPanel" })
+        {
+            Transform panel = worldPanel.FindChild("CellPanel").FindChild(name);
+            if (worldPanel.gameObject.activeSelf && panel.gameObject.activeSelf)
+                return panel.GetChild(0).GetChild(0).GetComponent<Text>().text;
+        }
+        return null;
+    }
+
     public static void Tap(Vector2 point, bool onGui = false)
     {
         Host.Press(point.x, point.y, onGui);

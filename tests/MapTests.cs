@@ -19,19 +19,11 @@ public class MapTests
 
     static GameObject worldPanel { get { return IntroMenu._IM.canvas.FindChild("WorldPanel").gameObject; } }
 
-    static Transform CellPanel(string name)
-    {
-        return worldPanel.transform.FindChild("CellPanel").FindChild(name);
-    }
-
     static string TapCell(int x, int y)
     {
         Scenes.Tap(Scenes.CellPoint(x, y));
         Scenes.Run(1);
-        foreach (string name in new[] { "TaskPanel", "LockedPanel" })
-            if (worldPanel.activeSelf && CellPanel(name).gameObject.activeSelf)
-                return CellPanel(name).GetChild(0).GetChild(0).GetComponent<UnityEngine.UI.Text>().text;
-        return null;
+        return Scenes.CellPanelText();
     }
 
     [Fact]
