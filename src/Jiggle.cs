@@ -16,6 +16,8 @@ public class Jiggle : MonoBehaviour {
 	
 	Vector3 newPos;
 	Quaternion newRot;
+	Vector3 restPos;
+	Quaternion restRot;
 	
 	public bool move;
 	
@@ -33,8 +35,8 @@ public class Jiggle : MonoBehaviour {
 	/// </summary>
 	public void Init()
 	{
-		newPos = transform.position;
-		newRot = transform.rotation;
+		newPos = restPos = transform.position;
+		newRot = restRot = transform.rotation;
 		
 		this.enabled = true;
 	}
@@ -59,15 +61,15 @@ public class Jiggle : MonoBehaviour {
 			
 			shakeTime = Random.Range(shakeSpeedMin / moveRandomMult, shakeSpeedMax / moveRandomMult);
 			
-			newPos = new Vector3(transform.position.x + Random.Range(-randomLimitX * moveRandomMult, randomLimitX * moveRandomMult),
-							transform.position.y + Random.Range(-randomLimitY * moveRandomMult, randomLimitY * moveRandomMult),
-							transform.position.z + Random.Range(-randomLimitZ * moveRandomMult, randomLimitZ * moveRandomMult));
+			newPos = new Vector3(restPos.x + Random.Range(-randomLimitX * moveRandomMult, randomLimitX * moveRandomMult),
+							restPos.y + Random.Range(-randomLimitY * moveRandomMult, randomLimitY * moveRandomMult),
+							restPos.z + Random.Range(-randomLimitZ * moveRandomMult, randomLimitZ * moveRandomMult));
 			
 			// Offsets go onto the raw quaternion x, y and z with w fixed at 1, not onto Euler
 			// angles.
-			newRot = new Quaternion(transform.rotation.x + Random.Range(-randomAngleMax * moveRandomMult, randomAngleMax * moveRandomMult),
-							transform.rotation.y + Random.Range(-randomAngleMax * moveRandomMult, randomAngleMax * moveRandomMult),
-							transform.rotation.z + Random.Range(-randomAngleMax * moveRandomMult, randomAngleMax * moveRandomMult), 1);
+			newRot = new Quaternion(restRot.x + Random.Range(-randomAngleMax * moveRandomMult, randomAngleMax * moveRandomMult),
+							restRot.y + Random.Range(-randomAngleMax * moveRandomMult, randomAngleMax * moveRandomMult),
+							restRot.z + Random.Range(-randomAngleMax * moveRandomMult, randomAngleMax * moveRandomMult), 1);
 		}
 		
 		// The blend factor falls to zero as timer reaches shakeTime, so each move eases out; with

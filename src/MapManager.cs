@@ -714,7 +714,7 @@ public class MapManager : MonoBehaviour
             CreateSetRandomCrate(MapObjectType.ROCKET_PART, crateSprite, validCell, Vector2.one * 0.5f, ColorsManager.GetHexColor(255, 153, 0, 255));
         }
 
-        UnityEngine.Random.InitState((int)Time.time);
+        UnityEngine.Random.InitState(System.Environment.TickCount);
     }
 
 

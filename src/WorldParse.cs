@@ -128,9 +128,8 @@ public class WorldParse : MonoBehaviour
                 return StringToMapCellType(worldsSetts[name].landTypes[coords]);
             }
         }
-        // Cells with no entry parse "NONE", which MapCellType does not define, so Enum.Parse
-        // throws.
-        return StringToMapCellType("NONE");
+        // Cells with no entry are CLEAR.
+        return MapCellType.CLEAR;
     }
 
     MapCellType StringToMapCellType(string s)

@@ -117,5 +117,8 @@ public class IntroTests
         Jiggle._J.Init();
         Scenes.Run(1);
         Assert.NotEqual(shaken, Jiggle._J.transform.position);
+        Random.InitState(3);
+        Scenes.Run(120);
+        Assert.True(Vector3.Distance(shaken, Jiggle._J.transform.position) < 0.2f);
     }
 }

@@ -41,6 +41,7 @@ public class MapTests
         Assert.Equal(MapCellType.JUNGLE_MOUNT, WorldParse._WP.GetLandType(new CellCoords(3, 0), "map_00"));
         Assert.Equal(MapCellType.JUNGLE_VOLCANO, WorldParse._WP.GetLandType(new CellCoords(0, 2), "map_00"));
         Assert.Equal(MapCellType.CLEAR, WorldParse._WP.GetLandType(new CellCoords(5, 4), "map_00"));
+        Assert.Equal(MapCellType.CLEAR, WorldParse._WP.GetLandType(new CellCoords(6, 0), "map_00"));
 
         WorldParse._WP.LoadWorldSetts("moon_00");
         Assert.Equal(SuitsManager.SuitTheme.MOON, SuitsManager._SM.currentTheme);
