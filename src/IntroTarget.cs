@@ -55,7 +55,7 @@ public class IntroTarget : MonoBehaviour {
 			
 			// Only hits on the object named planeHit within 46 units move the target and play the
 			// effect.
-			if(Physics.Raycast(ray, out hit, 50 - 4))
+			if(Physics.Raycast(ray, out hit, 46))
 			{
 				if(hit.collider.gameObject.name.Equals("planeHit"))
 				{
