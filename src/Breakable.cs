@@ -49,7 +49,7 @@ public class Breakable : MonoBehaviour {
 					Vector3 rot = new Vector3(0, 0, Random.Range(-100, 100));
 					float blinkTimer = 5;
 				
-					GameObject go = (GameObject)GenElements._GE.GetElement("SHARED", 12, ps.transform.position, Quaternion.Euler(-180, 0, 208));
+					GameObject go = GenElements._GE.GetElement("SHARED", 12, ps.transform.position, Quaternion.Euler(-180, 0, 208));
 					go.GetComponent<RealParticles>().DropIt(power, rot, blinkTimer, 12);
 				}
 			}

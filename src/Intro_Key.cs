@@ -203,7 +203,6 @@ public class Intro_Key : MonoBehaviour {
 	IEnumerator RunTarget(float time)
 	{
 		Vector3 start = runTarget.position;
-		var end = start + Vector3.right * 10;
 		
 		float e = 100;
 		
@@ -223,7 +222,6 @@ public class Intro_Key : MonoBehaviour {
 		Transform _transform = GetComponent<Transform>();
 		
 		Vector3 start = _transform.position;
-		var end = start + Vector3.right * 10;
 		
 		float e = 100;
 		float time = 0.5f;

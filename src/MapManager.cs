@@ -44,7 +44,7 @@ public class MapManager : MonoBehaviour
         this.enabled = false;
 
         SetToPos(WorldManager._WM.worldPlayer.currentCell.coords);
-        playerIcon.position = Vector3.zero + (Vector3.up * 50.1f);
+        playerIcon.position = Vector3.up * 50.1f;
         PlayerSetToCoords(WorldManager._WM.worldPlayer.currentCell.coords);
 
 
@@ -250,8 +250,7 @@ public class MapManager : MonoBehaviour
     /// </summary>
     private int CoordsDistance(CellCoords a, CellCoords b)
     {
-        int dist = (int)Vector2.Distance(new Vector2(a.x, a.y), new Vector2(b.x, b.y));
-        return dist;
+        return (int)Vector2.Distance(new Vector2(a.x, a.y), new Vector2(b.x, b.y));
     }
 
 
@@ -738,14 +737,12 @@ public class MapManager : MonoBehaviour
     void LoadMapObj(string mapName)
     {
         mapObjectsList = new List<MapObjTranform>();
-        List<MapObject> loadList = new List<MapObject>();
-        loadList = PlayerPrefsSerializer.Load<List<MapObject>>(mapName + "_MapObjs");
+        List<MapObject> loadList = PlayerPrefsSerializer.Load<List<MapObject>>(mapName + "_MapObjs");
 
         if (loadList == null)
         {
 
             Debug.Log("NO OBJLIST, CREATE A NEW...");
-            mapObjectsList = new List<MapObjTranform>();
 
             if (mapName == "map_00")
             {

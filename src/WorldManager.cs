@@ -79,7 +79,7 @@ public class WorldManager : MonoBehaviour
 
     public bool isWorld()
     {
-        return currentWorldName != "NONE" ? true : false;
+        return currentWorldName != "NONE";
     }
 
     public Dictionary<string, HexCell[,]> GetWorlds()

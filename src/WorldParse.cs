@@ -134,8 +134,7 @@ public class WorldParse : MonoBehaviour
 
     MapCellType StringToMapCellType(string s)
     {
-        MapCellType type = (MapCellType)(System.Enum.Parse(typeof(MapCellType), s));
-        return type;
+        return (MapCellType)(System.Enum.Parse(typeof(MapCellType), s));
     }
     
     public WorldSetts GetWorldSetts(string name)
@@ -149,8 +148,7 @@ public class WorldParse : MonoBehaviour
     /// </summary>
     string GetStringValue(string text, string valueCode)
     {
-        string valDelim = valueCode;
-        string[] splitted = text.Split(new string[] { valDelim }, System.StringSplitOptions.RemoveEmptyEntries);
+        string[] splitted = text.Split(new string[] { valueCode }, System.StringSplitOptions.RemoveEmptyEntries);
 
         return splitted[1];
     }
