@@ -44,7 +44,7 @@ public static class Program
             + ", " + MapManager._MP.mapObjectsList.Count + " crates, menu icon " + Array.IndexOf(MapManager._MP.icons, MapManager._MP.currentCellMenuIcon.sprite));
         MapManager._MP.Turn(true);
         Scenes.Run(0.5f);
-        Say("map opened: camera on " + CameraMover._CM.GetComponent<Camera>().enabled + ", available cells " + wm.IsAvaibleCells());
+        Say("map opened: camera on " + CameraMover._CM.GetComponent<Camera>().enabled + ", available cells " + wm.AvailableCellsCount());
         Scenes.Tap(Scenes.CellPoint(1, 2));
         Scenes.Run(1);
         Say("tap on cell 1,2: " + Scenes.CellPanelText().Replace("\n", " "));

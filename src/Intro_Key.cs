@@ -204,12 +204,12 @@ public class Intro_Key : MonoBehaviour {
 	{
 		Vector3 start = runTarget.position;
 		
-		float e = 100;
+		float distance = 100;
 		
 		for(float t = 0; t <= 1; t += Time.deltaTime / time)
 		{		
 			float s = EasingFunction.Linear(0, 1, t);
-			runTarget.position = start + Vector3.right * e * s;
+			runTarget.position = start + Vector3.right * distance * s;
 			yield return null;
 		}
 	}
@@ -223,12 +223,12 @@ public class Intro_Key : MonoBehaviour {
 		
 		Vector3 start = _transform.position;
 		
-		float e = 100;
+		float distance = 100;
 		float time = 0.5f;
 		
 		for(float t = 0; t <= 1; t += Time.deltaTime / time)
 		{		
-			_transform.position = start + Vector3.right * e * t;
+			_transform.position = start + Vector3.right * distance * t;
 			yield return null;
 		}
 	}

@@ -388,7 +388,7 @@ public class MapManager : MonoBehaviour
 
         // A negative value means the player's level is too low to unlock another cell; unlocked
         // cells force 0 so they always show a task.
-        int avaible = WorldManager._WM.IsAvaibleCells();
+        int avaible = WorldManager._WM.AvailableCellsCount();
         if (!cell.hexCell.locked)
         {
             avaible = 0;

@@ -62,7 +62,7 @@ public class WorldManager : MonoBehaviour
     /// Each unlocked cell costs two player levels, e.g. level 7 with 3 unlocked gives 1; a negative
     /// result blocks unlocking.
     /// </summary>
-    public int IsAvaibleCells()
+    public int AvailableCellsCount()
     {
         int unlocked = HexMapGen._HMG.UnlockedCellsCount();
         int playerLevel = LevelManager._LM.charLevel.levelCount;

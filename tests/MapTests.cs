@@ -203,7 +203,7 @@ public class MapTests
         LevelManager._LM.charLevel.levelCount = 7;
         hex.UnlockCell(new CellCoords(1, 2));
         hex.UnlockCell(new CellCoords(1, 1));
-        Assert.Equal(1, wm.IsAvaibleCells());
+        Assert.Equal(1, wm.AvailableCellsCount());
         Assert.Equal("MOON FIELDS", WorldManager.GetMapTypeName(MapCellType.MOON));
         Assert.Equal("CLEAR", WorldManager.GetMapTypeName(MapCellType.CLEAR));
         Assert.Equal("HUGE STONES", wm.GetStringMapType(new CellCoords(1, 2)));
