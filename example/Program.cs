@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Runs the intro scene and the run level once through the game's jobs, with a short fixed input,
-/// and prints what happened, read from the objects themselves.
+/// Runs the intro scene, the world map and the run level once with a short fixed input, and prints
+/// what happened, read from the objects themselves.
 /// </summary>
 public static class Program
 {
